@@ -41,6 +41,15 @@ public class ScriptTests : InSaveFolder
 	}
 
 	[Fact]
+	public void XmlHelperLoadsFromTheFolderItIsGiven()
+	{
+		PrisaFen.AYXmlHelper.SaveXmlData("B.dta", new BattleSystemData { coins = 9 });
+
+		Assert.Equal(9, PrisaFen.AYXmlHelper.LoadXmlData<BattleSystemData>(folder, "B.dta").coins);
+		Assert.Null(PrisaFen.AYXmlHelper.LoadXmlData<BattleSystemData>(folder, "None.dta"));
+	}
+
+	[Fact]
 	public void XmlHelperDeserializesAString()
 	{
 		Assert.Equal(7, PrisaFen.AYXmlHelper.DeserializeString<BattleSystemData>("<BattleSystemData><coins>7</coins></BattleSystemData>").coins);

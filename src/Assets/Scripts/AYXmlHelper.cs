@@ -11,7 +11,6 @@ namespace PrisaFen {
 		public static T LoadXmlData<T>(string path, string fileName) { 
 			T result = default(T);
 			string newPath = path + "/";
-			newPath = path + "\\";
 			Debug.Log(newPath + "from Load");
 			if (!File.Exists(newPath + fileName)) {
 				Debug.Log(newPath);
