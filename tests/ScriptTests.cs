@@ -101,7 +101,7 @@ public class ScriptTests : InSaveFolder
 	{
 		FireBall ball = new GameObject("ball").AddComponent<FireBall>();
 		ParticleSystem fire = ball.gameObject.AddComponent<ParticleSystem>();
-		typeof(FireBall).GetField("fire", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(ball, fire);
+		MenuScene.Set(ball, "fire", fire);
 		Color red = new Color { r = 1f, a = 1f };
 		ball.SetColor(red);
 		Assert.Equal(red, fire.startColor);
