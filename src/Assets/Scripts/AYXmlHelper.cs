@@ -30,8 +30,7 @@ namespace PrisaFen {
 		public static T LoadXmlData<T>(string fileName) { 
 			T result = default(T);
 			string dir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "/";
-			string newPath = dir + fileName;
-			newPath = Path.Combine(Application.persistentDataPath, fileName);
+			string newPath = Path.Combine(Application.persistentDataPath, fileName);
 			Debug.Log(newPath + " from Load");
 			if (!File.Exists(newPath)) {
 				Debug.Log(dir);
@@ -60,9 +59,7 @@ namespace PrisaFen {
 		}
 		
 		public static void SaveXmlData<T>(string fileName, T data) { 
-			string dir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "/";
-			string newPath = dir + fileName;
-			newPath = Path.Combine(Application.persistentDataPath, fileName);
+			string newPath = Path.Combine(Application.persistentDataPath, fileName);
 			Debug.Log(newPath);
 
 			XmlSerializer xmlSerializer = new XmlSerializer(typeof(T));
@@ -73,9 +70,7 @@ namespace PrisaFen {
 		}
 
 		public static void SaveFile(string fileName, string text) { 
-			string dir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "/";
-			string newPath = dir + fileName;
-			newPath = Path.Combine(Application.persistentDataPath, fileName);
+			string newPath = Path.Combine(Application.persistentDataPath, fileName);
 			Debug.Log(newPath + " from SaveFile");
 			
 			TextWriter textWriter = new StreamWriter(newPath);
@@ -85,18 +80,13 @@ namespace PrisaFen {
 		}
 		
 		public static void Delete(string fileName) { 
-			string dir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "/";
-			string newPath = dir + fileName;
-			newPath = Path.Combine(Application.persistentDataPath, fileName);
+			string newPath = Path.Combine(Application.persistentDataPath, fileName);
 			Debug.Log(newPath + " from Delete");
 			File.Delete(newPath);
 		}
 		
 		public static bool Exists(string fileName) { 
-			string dir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "/";
-			string newPath = dir + fileName;
-			
-			newPath = Path.Combine(Application.persistentDataPath, fileName);
+			string newPath = Path.Combine(Application.persistentDataPath, fileName);
 			return File.Exists(newPath);
 		}
 	}
