@@ -114,13 +114,13 @@ public class BattleMainMenu : MonoBehaviour
 		Application.LoadLevel("game2");
 	}
 	
-	private void VidesAdsFinish(bool ads_Show) {
+	private void VideoAdsFinish(bool adShown) {
 	}
 
 	// Use this for initialization
 	void Start () 
 	{
-		videoZone.PerformButtonPressLogic(VidesAdsFinish);
+		videoZone.PerformButtonPressLogic(VideoAdsFinish);
 		if (!PrisaFen.AYXmlHelper.Exists("BattleSystemData.dta"))
 		{
 			battleData = new BattleSystemData();
