@@ -36,7 +36,7 @@ public class Data
 
 public class Cell
 {
-	public Data.TileTypes cellType = new Data.TileTypes();
+	public Data.TileTypes cellType = Data.TileTypes.Empty;
 
 	public Cell()
 	{
